@@ -276,7 +276,7 @@ public class baseManager : MonoBehaviour {
 		transform.localScale *= baseScaleCorrection;
 	}
 	
-	void manageBaseMaterial(){
+	public void manageBaseMaterial(){
 		//in this method we use switch case to determine base color and appearnce
 		switch(baseAlliance){
 			case baseSide.captured:

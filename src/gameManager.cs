@@ -100,9 +100,6 @@ public class gameManager : MonoBehaviour {
 				monitorGameStatus();
 			}
 		}
-		else{
-			gameFinishTime = Time.timeSinceLevelLoad;
-		}
 		
 		//we run the game clock after updating the game
 		runGameClock();
