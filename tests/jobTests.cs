@@ -316,7 +316,10 @@ public class jobTests {
 		enemyAI.waveSendCooldownDelay = 1;
 		enemyAI.wavesPower = new[] {1, 1};
 		enemyAI.wavesSendFlag = new bool[2];
+		plane = levelBuilder.makeWinPlane();
 		play(13f);
+		//the last game's plane is gone with its level
+		Assert.Equal("", plane.GetComponent<TextMesh>().text);
 		Assert.True(gameManager.enemyLost);
 		//only the wave of its first check goes, before it finds the enemy lost
 		Assert.Equal(new[] {true, false}, enemyAI.wavesSendFlag);
