@@ -87,7 +87,7 @@ namespace UnityEngine {
 			return !s.gameObject.destroyed && s.gameObject.activeSelf;
 		}
 		
-		//runs a runningCoroutine to its first yield at once
+		//runs a coroutine to its first yield at once
 		internal static void startCoroutine(MonoBehaviour owner, IEnumerator body){
 			runningCoroutine r = new runningCoroutine();
 			r.owner = owner;
