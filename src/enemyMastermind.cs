@@ -222,12 +222,12 @@ public class enemyMastermind : MonoBehaviour
 		}else if(outlanderNeighbours.Count > 0 && chanceForActingOffensive < 0.4f){
 			destinationBaseToSalute = outlanderNeighbours[(int)minimumOutlanderPopulation.y];
 		}else if(enemyNeighbours.Count > 0){
-			Vector2 f = findMaxInArray (enemyNeighboursPopulation); 
-			destinationBaseToSalute = enemyNeighbours[(int)f.y];	
+			Vector2 maxEnemyBase = findMaxInArray (enemyNeighboursPopulation); 
+			destinationBaseToSalute = enemyNeighbours[(int)maxEnemyBase.y];	
 		}
 		if(destinationBaseToSalute == null){return;} //return if the base is without any neighbors!
 		//*************************_CHOOSING_WHO_TO_ATTACK_******************************//
-		int attacherPopulation = choosedBaseForAction.GetComponent<baseManager>().baseCurrentPopulation;
+		int attackerPopulation = choosedBaseForAction.GetComponent<baseManager>().baseCurrentPopulation;
 		int destinationBasePopulation = destinationBaseToSalute.GetComponent<baseManager>().baseCurrentPopulation;
 
 		if(destinationBaseToSalute.GetComponent<baseManager>().baseAlliance == baseManager.baseSide.neutral || 
@@ -235,17 +235,17 @@ public class enemyMastermind : MonoBehaviour
 		   destinationBaseToSalute.GetComponent<baseManager>().baseAlliance == baseManager.baseSide.captured)
 			{
 			if(destinationBasePopulation != 0){//to void division error
-				if(attacherPopulation/destinationBasePopulation >= 4){
-					attackOrder((int)(attacherPopulation/Random.Range(1.5f,2.5f)));
-				}else if(attacherPopulation/destinationBasePopulation >= 2 && 
-				         attacherPopulation/destinationBasePopulation < 4){
-					attackOrder((int)(attacherPopulation/Random.Range(1.3f,1.5f)));
-				}else if (attacherPopulation/destinationBasePopulation >= 1 && 
-				          attacherPopulation/destinationBasePopulation < 2){
-					attackOrder((int)(attacherPopulation*0.75f));
-				}else if(attacherPopulation/destinationBasePopulation < 1 ){
+				if(attackerPopulation/destinationBasePopulation >= 4){
+					attackOrder((int)(attackerPopulation/Random.Range(1.5f,2.5f)));
+				}else if(attackerPopulation/destinationBasePopulation >= 2 && 
+				         attackerPopulation/destinationBasePopulation < 4){
+					attackOrder((int)(attackerPopulation/Random.Range(1.3f,1.5f)));
+				}else if (attackerPopulation/destinationBasePopulation >= 1 && 
+				          attackerPopulation/destinationBasePopulation < 2){
+					attackOrder((int)(attackerPopulation*0.75f));
+				}else if(attackerPopulation/destinationBasePopulation < 1 ){
 					if(Random.value < 0.3f){
-						attackOrder((int)(attacherPopulation*0.9f));
+						attackOrder((int)(attackerPopulation*0.9f));
 						return;
 					}else{
 						print ("I WANT TO WAIT ANOTHER TURN, for a better oppertunity ;)");
@@ -253,10 +253,10 @@ public class enemyMastermind : MonoBehaviour
 					}
 				}
 			}else{ //destination base is empty
-				attackOrder((int)(attacherPopulation*0.75f));
+				attackOrder((int)(attackerPopulation*0.75f));
 			}
 		}else{//chase a base to kill
-			attackOrder((int)(attacherPopulation*0.75f));
+			attackOrder((int)(attackerPopulation*0.75f));
 			}
 	}
 
@@ -332,13 +332,13 @@ public class enemyMastermind : MonoBehaviour
 	
 
 	GameObject findObjectFromNodeID(int _nodeID){
-		GameObject _mission = null;
+		GameObject foundBase = null;
 		for (int b=0; b<totalBasesInTheScene.Length; b++){
 			if(totalBasesInTheScene[b].GetComponent<baseManager>().nodeID == _nodeID){
-				_mission = totalBasesInTheScene[b];
+				foundBase = totalBasesInTheScene[b];
 			}
 		}
-		return _mission;
+		return foundBase;
 	}
 
 
