@@ -380,7 +380,7 @@ public class baseManager : MonoBehaviour {
 												renderer.material.color.a);
 			selectedUnitBubble.SetActive(true);
 			selectedUnitCounter.SetActive(true);
-			selectedUnitCounter.GetComponent<TextMesh>().text = totalSelectedUnit.ToString();;	
+			selectedUnitCounter.GetComponent<TextMesh>().text = totalSelectedUnit.ToString();	
 		}
 		else if(isHalfSelected){
 			renderer.material.color = new Color(renderer.material.color.r,

@@ -232,25 +232,25 @@ public class outlanderMastermind : MonoBehaviour
         {
             if (dest_baseContent != 0)
             {
-                int selectedBaseTroopAmount_const = origin_baseContent / dest_baseContent;
-                if (selectedBaseTroopAmount_const >= 4)
+                int populationRatio = origin_baseContent / dest_baseContent;
+                if (populationRatio >= 4)
                 {
                     attackOrder(origin_baseContent / 2);
                 }
-                else if (selectedBaseTroopAmount_const >= 2 && selectedBaseTroopAmount_const < 4)
+                else if (populationRatio >= 2 && populationRatio < 4)
                 {
                     attackOrder((int)(origin_baseContent / 1.4f));
                 }
-                else if (selectedBaseTroopAmount_const >= 1 && selectedBaseTroopAmount_const < 2)
+                else if (populationRatio >= 1 && populationRatio < 2)
                 {
-                    attackOrder((int)(origin_baseContent));
+                    attackOrder(origin_baseContent);
                 }
-                else if (selectedBaseTroopAmount_const < 1)
+                else if (populationRatio < 1)
                 {
                     float randChance = UnityEngine.Random.value;
                     if (randChance < 0.3f)
                     {
-                        attackOrder((int)(origin_baseContent));
+                        attackOrder(origin_baseContent);
                     }
                     else
                     {
@@ -260,12 +260,12 @@ public class outlanderMastermind : MonoBehaviour
             }
             else
             {
-                attackOrder((int)(origin_baseContent));
+                attackOrder(origin_baseContent);
             }
         }
         else
         {
-            attackOrder((int)(origin_baseContent));
+            attackOrder(origin_baseContent);
         }
 
 
@@ -328,8 +328,7 @@ public class outlanderMastermind : MonoBehaviour
 
     private Vector2 findMinInArray(List<int> _populationArray) //picks the minimum one, sizeless strategy for now
     {
-        Vector2 vec2_bufferReturn;
-        int index = -1, min = 1000000; ;
+        int index = -1, min = 1000000;
 
         for (int i = 0; i < _populationArray.Count; i++)
         {
@@ -339,13 +338,11 @@ public class outlanderMastermind : MonoBehaviour
                 index = i;
             }
         }
-        vec2_bufferReturn = new Vector2(min, index);
-        return (vec2_bufferReturn);
+        return new Vector2(min, index);
     }
 
     private Vector2 findMaxInArray(List<int> _populationArray) //picks the maximum one, sizeless strategy for now
     {
-        Vector2 vec2_bufferReturn;
         int index = -1, max = 0;
 
         for (int i = 0; i < _populationArray.Count; i++)
@@ -356,8 +353,7 @@ public class outlanderMastermind : MonoBehaviour
                 index = i;
             }
         }
-        vec2_bufferReturn = new Vector2(max, index);
-        return (vec2_bufferReturn);
+        return new Vector2(max, index);
     }
 
     private GameObject findObjectFromNodeID(int _nodeID)
