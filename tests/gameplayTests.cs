@@ -5,8 +5,8 @@ using Xunit;
 //the scene, Time and the scripts' statics are shared: one test at a time
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-//the jobs of ../shared/JOBS.md played through the real scripts, in levels built by the example's levelBuilder
-public class jobTests {
+//the game played through the real scripts, in levels built by the example's levelBuilder
+public class gameplayTests {
 	const baseManager.baseSide neutral = baseManager.baseSide.neutral;
 	const baseManager.baseSide captured = baseManager.baseSide.captured;
 	const baseManager.baseSide enemy = baseManager.baseSide.enemy;
